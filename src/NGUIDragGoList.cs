@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class NGUIDragGoList : MonoBehaviour {
+		public Vector2 dragScale;
+	public WeaponGoList target;
+	public UIWidget uiWidget;
+	
+	// Use this for initialization
+	void Start () {
+		if(uiWidget == null) {
+			uiWidget = GetComponent<UIWidget>();
+		}
+		UIEventListener.Get(uiWidget.gameObject).onDrag += OnWidgetDrag;
+	}
+	
+	/// <summary>
+	/// Adds the scaled drag to the list's rotation offset, then calls Goto on the current index to
+	/// apply it.
+	/// </summary>
+	private void OnWidgetDrag(GameObject go, Vector2 delta) {
+		if(target != null) {
+			delta.Scale(dragScale);
+			Vector2 euler = target.eulerOffset;
+			euler.y -= delta.x;
+			euler.x -= delta.y;
+			target.eulerOffset = euler;
+			target.Goto(target.currentIndex);
+		}
+	}
+}
