@@ -12,6 +12,12 @@ public class MainMenuTutorialManager : AbsTutorialManager
     {
         if (Singleton<GameContext>.Instance.tutorials_all && !Singleton<GameContext>.Instance.tutorials_mission)
         {
+            Init();
+            currentTutorial.StartTutorial();
+        }
+        else
+        {
+            StartUpgrade();
         }
     }
 
@@ -20,6 +26,8 @@ public class MainMenuTutorialManager : AbsTutorialManager
         WeaponGoList weaponList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
         if (Singleton<GameContext>.Instance.tutorials_upgrade == false && weaponList != null && weaponList.weaponInfo != null && weaponList.weaponInfo.isOwned)
         {
+            Init();
+            currentTutorial.StartTutorial();
         }
     }
 
@@ -27,10 +35,25 @@ public class MainMenuTutorialManager : AbsTutorialManager
     {
         if (Singleton<GameContext>.Instance.tutorials_mission == false)
         {
+            currentTutorial = Chain(new MissionButton(), new LevelButton(), new RandomButton(), new StartButton());
         }
         else if (Singleton<GameContext>.Instance.tutorials_upgrade == false)
         {
+            currentTutorial = Chain(new UpgradeButton(), new UpgradeAttack(), new LevelupButton());
         }
+    }
+
+    /// <summary>
+    /// Links the steps in order under this manager and returns the first.
+    /// </summary>
+    private AbsTutorial Chain(params AbsTutorial[] steps)
+    {
+        for (int i = 0; i < steps.Length; i++)
+        {
+            steps[i].tutorialManager = this;
+            steps[i].nextTutorial = i + 1 < steps.Length ? steps[i + 1] : null;
+        }
+        return steps[0];
     }
 
     public abstract class ShooterTutorial : AbsTutorial

@@ -9,6 +9,7 @@ public class MissionInfoGalleryItem : AbsUIGalleryItem {
         public Vector2 origSize;
         public UIStretch uiStretch;
         public void Scale(float scale) {
+            uiStretch.relativeSize = origSize * scale;
         }
     }
 

@@ -46,6 +46,11 @@ public class UIStartMission : AbsShooterCoroutineTask
 	/// </summary>
 	static float lastTime = 0;
 
+	public UIStartMission(MissionInfo missionInfo)
+	{
+		this.missionInfo = missionInfo;
+	}
+
 	public override System.Collections.IEnumerator OnProccess()
 	{
 		// Ignores any start within 0.5 s of the last one, so a double tap spends energy only once.

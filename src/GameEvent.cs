@@ -1,0 +1,8 @@
+public class GameEvent
+{
+	public enum GameEventType
+	{
+		GameReady,
+		GameStart,
+	}
+}

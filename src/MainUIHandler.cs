@@ -1,0 +1,50 @@
+using UnityEngine;
+using Jalrinor.Tasks;
+using Jalrinor.UI;
+
+/// <summary>
+/// Handles the main menu's own buttons while canClick is true.
+/// </summary>
+public class MainUIHandler : MonoBehaviour
+{
+	public bool canClick = true;
+
+	void Start()
+	{
+		UIActionHandler.Instance.onHandleAction += OnHandleAction;
+	}
+
+	void OnDestroy()
+	{
+		UIActionHandler.Instance.onHandleAction -= OnHandleAction;
+	}
+
+	bool OnHandleAction(UIAction uiAction, string actionValue, UIEvent uiEvent)
+	{
+		if(!canClick)
+		{
+			return false;
+		}
+		switch(uiEvent.name)
+		{
+			case "mainmenu_01_mission01":
+				ShooterUIManager.Instance.Next("STATE_LEVEL");
+				return true;
+			case "ready_01_btn05":
+				ShooterUIManager.Instance.Next("STATE_WEAPON", ShooterData.Instance.Weapon1());
+				return true;
+			case "ready_01_start01":
+				canClick = false;
+				ShooterUIManager.Instance.canBack = false;
+				TaskManager.Instance.Submit(new UIStartMission(ShooterSceneParam.GetSceneParam<PlayingSceneParam>("ShooterPlaying").missionInfo));
+				return true;
+			case "level_01_btnnext":
+				TaskManager.Instance.Submit(new UIMissionGroupNext(true));
+				return true;
+			case "level_01_btnlast":
+				TaskManager.Instance.Submit(new UIMissionGroupNext(false));
+				return true;
+		}
+		return false;
+	}
+}
