@@ -307,11 +307,12 @@ public class MissionInfoAdapter : AbsListAdapter<MissionInfo> {
 				}
 				view.transform.Find("missioninfo_01_panelbtn01/missioninfo_01_nub101").GetComponent<UILabel>().enabled = false;
 			}
-		    // Both branches hide nub102 and star104; only the text assignment differs.
+		    // A locked row whose star limit is above the player's level shows the requirement;
+		    // every other row hides nub102 and star104.
 		    if((item.star_limit > GameContext.Instance.player_level) && item.is_locked) {
 				GetChild<UILabel>(view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").text = item.star_limit.ToString();
-				GetChild<UILabel>(view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").enabled = false;
-				GetChild<UISprite>(view, "missioninfo_01_panelbtn01/missioninfo_01_star104").enabled = false;
+				GetChild<UILabel>(view, "missioninfo_01_panelbtn01/missioninfo_01_nub102").enabled = true;
+				GetChild<UISprite>(view, "missioninfo_01_panelbtn01/missioninfo_01_star104").enabled = true;
 				GetChild<UISprite>(view, "missioninfo_01_panelbtn01/missioninfo_01_star104").color = sColorAvailable;
 			}
 			else {

@@ -32,8 +32,8 @@ public class WinState : AbsShooterPanelCoroutineUIState
         // The finished task count is computed before the task binders are submitted, so they
         // display the updated state.
         p.missionInfo.CalcFinishedTaskCount();
-        // Only task slots 1 and 2 are bound on a win. Slot 0 is not bound here, unlike the lose
-        // panel, which binds all three.
+        // All three task slots are bound, as on the lose panel.
+        Submit(new UITaskInfoBinder("win_01_txt01", null, "win_01_star01", p.missionInfo.taskInfos[0]));
         Submit(new UITaskInfoBinder("win_01_txt02", null, "win_01_star02", p.missionInfo.taskInfos[1]));
         Submit(new UITaskInfoBinder("win_01_txt03", null, "win_01_star03", p.missionInfo.taskInfos[2]));
 
@@ -500,10 +500,9 @@ public class PvpLoseState : AbsShooterPanelCoroutineUIState
             }
         });
 
-        // These tweens are looked up on the mission lose panel, "lose_01panel", not on
-        // "pvplose_01panel", so this panel's own tweens are not restarted here.
-        TweenAnchor ts = GameObjectPool.Instance.FindComponent<TweenAnchor>("lose_01panel");
-        TweenAlpha ta = GameObjectPool.Instance.FindComponent<TweenAlpha>("lose_01panel");
+        // This panel's own tweens are restarted, as the mission lose panel restarts its own.
+        TweenAnchor ts = GameObjectPool.Instance.FindComponent<TweenAnchor>("pvplose_01panel");
+        TweenAlpha ta = GameObjectPool.Instance.FindComponent<TweenAlpha>("pvplose_01panel");
         ts.ResetToBeginning();
         ts.enabled = true;
         ta.ResetToBeginning();

@@ -64,9 +64,6 @@ public class UIPlayerReloadTask :AbsShooterCoroutineTask
 				default:
 					SingletonScript<ShooterSoundManager>.Instance.PlayEffect("fx_reload1", false);break;
 			}
-			// "fx_reload1" is played again for every weapon, so type 2 gets both sounds and other
-			// types get "fx_reload1" twice.
-			SingletonScript<ShooterSoundManager>.Instance.PlayEffect("fx_reload1", false);
 			var ring = GameObjectPool.Instance.FindComponent<UISprite>("war_01_ring_02");
 			ring.enabled = true;
 			GameObjectPool.Instance.FindComponent<UISprite>("war_01_bg04").enabled = true;
