@@ -141,7 +141,7 @@ public static class Program
 				string gray = widget.color.Equals(Color.gray) ? " (gray)" : "";
 				if(label != null && label.text.Length > 0)
 				{
-					lines.Add("label " + label.name + ": " + label.text + gray);
+					lines.Add("label " + label.name + ": " + label.text.Replace("\n", "\\n") + gray);
 				}
 				else if(sprite != null)
 				{

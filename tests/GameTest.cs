@@ -27,9 +27,13 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		if(Directory.Exists(dataPath))
+		try
 		{
 			Directory.Delete(dataPath, true);
+		}
+		catch(IOException)
+		{
+			// Missing, or a worker thread is still saving into it: the temporary folder stays.
 		}
 	}
 
@@ -114,6 +118,17 @@ public abstract class GameTest : IDisposable
 			Engine.Frame();
 		}
 		Assert.True(done());
+	}
+
+	/// <summary>
+	/// Whether the game has logged the line; worker threads log too.
+	/// </summary>
+	protected static bool Logged(string line)
+	{
+		lock(Engine.log)
+		{
+			return Engine.log.Contains(line);
+		}
 	}
 
 	protected static List<string> Events(string name)

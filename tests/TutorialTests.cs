@@ -12,7 +12,7 @@ public class TutorialTests : GameTest
 	{
 		Shows("sprite guide_black [guide_black]");
 		Do("wait 1");
-		Shows("label guide_text: Click mission button\nto select a mission", "sprite guide_arrow [guide_arrow]");
+		Shows("label guide_text: Click mission button\\nto select a mission", "sprite guide_arrow [guide_arrow]");
 		Do("click mainmenu_01_mission01");
 		Assert.True(Go("level_01panel").active);
 		Do("wait 1");
@@ -45,7 +45,7 @@ public class TutorialTests : GameTest
 		Do("wait 0.1");
 		Shows("label guide_text: Each weapon has 4 parts to upgrade");
 		Do("click weapon_01_btn31");
-		Shows("label guide_text: Upgrade each part to increase\nyour weapon damage");
+		Shows("label guide_text: Upgrade each part to increase\\nyour weapon damage");
 		Do("click weapon_01_btn10");
 		Assert.True(GameContext.Instance.tutorials_upgrade);
 		Hides("sprite guide_black [guide_black]", "sprite guide_arrow [guide_arrow]");
