@@ -40,7 +40,7 @@ public class GameContext : Singleton<GameContext>
 		object value;
 		if(IsStored(key))
 		{
-			return PlayerPrefs.HasKey(key) ? (T)Convert.ChangeType(PlayerPrefs.GetString(key), typeof(T)) : defaultValue;
+			return PlayerPrefs.HasKey(key) ? GetKvPref<T>(key) : defaultValue;
 		}
 		return values.TryGetValue(key, out value) ? (T)value : defaultValue;
 	}
@@ -53,8 +53,7 @@ public class GameContext : Singleton<GameContext>
 		}
 		if(IsStored(key))
 		{
-			PlayerPrefs.SetString(key, Convert.ToString(newValue));
-			PlayerPrefs.Save();
+			SetKvPref(key, newValue);
 		}
 		else
 		{
