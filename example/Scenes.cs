@@ -26,7 +26,7 @@ public static class Scenes
 		}
 		foreach(string path in new[] { "Enemies/Soldier", "Enemies/Sniper", "Enemies/Heavy" })
 		{
-			Engine.RegisterPrefab(path, new GameObject(path.Substring(8)));
+			Engine.RegisterPrefab(path, new GameObject(path.Split('/')[1]));
 		}
 		GameObject effect = new GameObject("fx_hit");
 		Sprite(effect, "fx_hit");
@@ -34,7 +34,7 @@ public static class Scenes
 		Engine.RegisterPrefab("Effects/fx_hit", effect);
 	}
 
-	public static GameObject Go(string name, GameObject parent, bool active = true)
+	static GameObject Go(string name, GameObject parent, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		go.active = active;
