@@ -77,7 +77,7 @@ public class WeaponState : AbsShooterPanelCoroutineUIState
 }
 
 /// <summary>
-/// Shows the level the player has just reached.
+/// Shows the level the player has just reached; without one it keeps what it showed.
 /// </summary>
 public class LevelupState : AbsShooterPanelCoroutineUIState
 {
@@ -94,7 +94,10 @@ public class LevelupState : AbsShooterPanelCoroutineUIState
 	public override IEnumerator Usurp(AbsUIState state, params object[] messages)
 	{
 		ShowPanel(true);
-		NGUIRes.SetText(GameObjectPool.Instance.FindComponent<UILabel>("levelup_01_lv01"), messages[0].ToString());
+		if(messages.Length > 0)
+		{
+			NGUIRes.SetText(GameObjectPool.Instance.FindComponent<UILabel>("levelup_01_lv01"), messages[0].ToString());
+		}
 		yield break;
 	}
 }

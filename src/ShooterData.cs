@@ -176,6 +176,11 @@ public class ShooterData : Singleton<ShooterData>
 		return tables.levels.Find(l => l.level == level).exp;
 	}
 
+	public int GetMaxLevel()
+	{
+		return tables.levels[tables.levels.Count - 1].level;
+	}
+
 	public static string GetMilitaryIcon(int rank)
 	{
 		return "UI/All0.rank_" + rank.ToString("00");

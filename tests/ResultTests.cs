@@ -59,6 +59,41 @@ public class ResultTests : GameTest
 		Assert.Equal(2, GameContext.Instance.player_level);
 		Assert.Equal(10, GameContext.Instance.player_exp);
 		Shows("label levelup_01_lv01: 2", "label win_01_nub01: 110/100");
+		Do("back", "wait 1.1");
+		Shows("label win_01_lv01: 1", "label win_01_nub02: +60", "label win_01_nub01: 110/100");
+		Assert.False(Go("levelup_01panel").active);
+		Assert.Equal(2, GameContext.Instance.player_level);
+		Assert.Equal(10, GameContext.Instance.player_exp);
+	}
+
+	[Fact]
+	public void BackIntoTheLevelUpScreenKeepsItsLevel()
+	{
+		GameContext.Instance.player_exp = 50;
+		ShooterUIManager.Instance.Next("STATE_WIN");
+		Do("wait 1.1");
+		ShooterUIManager.Instance.Next("STATE_RATE");
+		Do("back");
+		Shows("label levelup_01_lv01: 2");
+		Do("back");
+		Assert.False(Go("levelup_01panel").active);
+	}
+
+	[Fact]
+	public void AWinAtTheLastLevelFillsTheBarAndRaisesNoLevel()
+	{
+		GameContext.Instance.player_level = 10;
+		GameContext.Instance.player_exp = 990;
+		ShooterUIManager.Instance.Next("STATE_WIN");
+		Do("wait 1.1");
+		Shows("label win_01_lv01: 10", "label win_01_nub01: 1050/1000", "sprite win_01_progress01 [win_01_progress01]");
+		Assert.False(Go("levelup_01panel").active);
+		Assert.Equal(10, GameContext.Instance.player_level);
+		battle = Battle("M001");
+		ShooterUIManager.Instance.Next("STATE_WIN");
+		Do("wait 0.1");
+		Shows("label win_01_lv01: 10", "label win_01_nub02: +60");
+		Hides("sprite win_01_btn11 [win_01_btn11]");
 	}
 
 	[Fact]
