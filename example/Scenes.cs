@@ -26,7 +26,9 @@ public static class Scenes
 		}
 		foreach(string path in new[] { "Enemies/Soldier", "Enemies/Sniper", "Enemies/Heavy" })
 		{
-			Engine.RegisterPrefab(path, new GameObject(path.Split('/')[1]));
+			GameObject enemy = new GameObject(path.Split('/')[1]);
+			Go(enemy.name + "_gun", enemy).AddComponent<Weapon>();
+			Engine.RegisterPrefab(path, enemy);
 		}
 		GameObject effect = new GameObject("fx_hit");
 		Sprite(effect, "fx_hit");
@@ -272,7 +274,8 @@ public static class Scenes
 		Tween<TweenStretchRelative>(crosshair.gameObject, 0.2f).from = new Vector2(1.5f, 1.5f);
 		Sprites(hud, true, "crosshair_point", "crosshair_point_normal", "blood", "war_01_gun2D_01");
 		Sprites(hud, false, "reticle_01", "reticle_02", "reticle_03", "reticle_04", "war_01_ring_02", "war_01_bg04");
-		GameObject hitted = Sprite("crosshair_hitted", hud, false).gameObject;
+		GameObject hitted = Sprite("crosshair_hitted", hud).gameObject;
+		hitted.GetComponent<UISprite>().alpha = 0;
 		hitted.AddComponent<UIStretch>();
 		Tween<TweenStretchRelative>(hitted, 0.3f).from = new Vector2(2, 2);
 		Tween<TweenAlpha>(hitted, 0.3f).to = 0;
@@ -286,7 +289,9 @@ public static class Scenes
 		Label("war_01_time02", hud, "", false);
 		UISprite gun = Sprite("war_01_gun2D_02", hud);
 		gun.gameObject.AddComponent<UIAnchor>().relativeOffset = new Vector2(0.9f, 0.1f);
-		Tween<TweenColor>(Sprite("warning_01", hud, false).gameObject, 0.5f).from = new Color(1, 0, 0, 1);
+		TweenColor warning = Tween<TweenColor>(Sprite("warning_01", hud, false).gameObject, 0.5f);
+		warning.from = new Color(1, 0, 0, 1);
+		warning.style = UITweener.Style.PingPong;
 		GameObject marker = Sprite("enemy_marker", hud, false).gameObject;
 		marker.AddComponent<UIAnchor>().enabled = false;
 		Tween<TweenAlpha>(marker, 1);
@@ -294,8 +299,9 @@ public static class Scenes
 		effect.AddComponent<UIAnchor>();
 		effect.AddComponent<GameObjectLoader>().path = "Effects/fx_hit";
 
-		// An enemy with its tag, and the spawn points.
+		// An enemy with its gun and tag, and the spawn points.
 		GameObject enemy = Go("Enemy01", null);
+		Go("Enemy01_gun", enemy).AddComponent<Weapon>();
 		enemy.transform.position = new Vector3(0, 0, 10);
 		EnemyTag tag = enemy.AddComponent<EnemyTag>();
 		tag.anchor = Go("enemy_01_tag", hud).AddComponent<UIAnchor>();

@@ -74,15 +74,22 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void CrosshairTasksRestartTheirTweens()
+	public void HitMarkerFlashesLargeAndFades()
 	{
+		Hides("sprite crosshair_hitted [crosshair_hitted]");
 		Submit(new UICrossHairHittedTask());
-		Assert.True(Get<TweenAlpha>("crosshair_hitted").enabled && Get<TweenStretchRelative>("crosshair_hitted").enabled);
+		Shows("sprite crosshair_hitted [crosshair_hitted]");
 		Assert.Equal(2f, Get<UIStretch>("crosshair_hitted").relativeSize.x);
+		Engine.Run(0.4f);
+		Hides("sprite crosshair_hitted [crosshair_hitted]");
+	}
+
+	[Fact]
+	public void CrosshairKicksAndSettles()
+	{
 		Submit(new UICrossHairScaleTask());
 		Assert.Equal(1.5f, Get<UIStretch>("crosshair").relativeSize.x);
 		Engine.Run(0.5f);
-		Assert.False(Get<TweenStretchRelative>("crosshair").enabled || Get<TweenAlpha>("crosshair_hitted").enabled);
 		Assert.Equal(1f, Get<UIStretch>("crosshair").relativeSize.x);
 	}
 
@@ -113,6 +120,8 @@ public class BattleTests : GameTest
 		Assert.True(marker.relativeOffset.x > 0.5f);
 		Assert.Equal(0.57f, marker.relativeOffset.y, 3);
 		Shows("sprite enemy_marker [enemy_marker]");
+		Do("drag BattleView 900 0");
+		Assert.True(marker.relativeOffset.x < 0);
 		Object.Destroy(enemy);
 		Engine.Frame();
 		Hides("sprite enemy_marker [enemy_marker]");
@@ -145,19 +154,23 @@ public class BattleTests : GameTest
 		Assert.Null(Go("fx_hit01(Clone)"));
 	}
 
-	[Theory]
-	[InlineData(5, "bloodarrow_04")]
-	[InlineData(-5, "bloodarrow_02")]
-	[InlineData(0, "bloodarrow_01")]
-	public void HitShowsTheOverlayAndTheArrowTowardsTheAttacker(float x, string arrow)
+	[Fact]
+	public void HitShowsTheOverlayAndTheArrowTowardsTheAttacker()
 	{
-		GameObject enemy = Go("Enemy01");
-		enemy.transform.position = new Vector3(x, 0, 10);
-		Submit(new UIPlayerAttackedTask(enemy.AddComponent<Weapon>()));
-		Assert.True(Get<TweenAlpha>("blood").enabled);
-		Assert.Single(new[] { "bloodarrow_01", "bloodarrow_02", "bloodarrow_03", "bloodarrow_04" }, n => Get<TweenAlpha>(n).enabled);
-		Assert.True(Get<TweenAlpha>(arrow).enabled);
-		Assert.Equal(0.5f, Get<TweenAlpha>(arrow).duration);
+		string[] arrows = { "sprite bloodarrow_01 [bloodarrow_01]", "sprite bloodarrow_02 [bloodarrow_02]", "sprite bloodarrow_03 [bloodarrow_03]", "sprite bloodarrow_04 [bloodarrow_04]" };
+		Weapon gun = Get<Weapon>("Enemy01/Enemy01_gun");
+		Submit(new UIPlayerAttackedTask(gun));
+		Shows("sprite blood [blood]", arrows[0]);
+		Engine.Run(0.6f);
+		Hides(arrows);
+		Do("drag BattleView 900 0");
+		Submit(new UIPlayerAttackedTask(gun));
+		Shows(arrows[1]);
+		Hides(arrows[0], arrows[2], arrows[3]);
+		Do("drag BattleView -1800 0", "wait 0.6");
+		Submit(new UIPlayerAttackedTask(gun));
+		Shows(arrows[3]);
+		Hides(arrows[0], arrows[1], arrows[2]);
 	}
 
 	[Fact]
@@ -237,9 +250,13 @@ public class BattleTests : GameTest
 	[Fact]
 	public void WarningFlashesForAWhile()
 	{
-		Submit(new UIWarningTask("warning_01", 1));
-		Assert.True(Get<TweenColor>("warning_01").enabled);
+		UISprite warning = Get<UISprite>("warning_01");
+		Submit(new UIWarningTask("warning_01", 2));
 		Shows("sprite warning_01 [warning_01]");
+		Engine.Run(0.5f);
+		Assert.InRange(warning.color.g, 0.9f, 1f);
+		Engine.Run(0.5f);
+		Assert.InRange(warning.color.g, 0f, 0.1f);
 		Engine.Run(1.1f);
 		Hides("sprite warning_01 [warning_01]");
 		Submit(new UIWarningTask("no_such_widget", 0.1f));

@@ -1,6 +1,7 @@
 // Plain stand-in for the NGUI widget library (global namespace, as NGUI has it): widgets keep
 // their state and draw nothing; UIEventListener reacts to the touches the engine stand-in sends;
-// tweens sample while enabled, in real (unscaled) time, and disable themselves at the end.
+// tweens sample while enabled, in real (unscaled) time: once, then they disable themselves, or
+// repeated in a loop or back and forth.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -95,6 +96,14 @@ public class UIEventListener : MonoBehaviour
 
 public abstract class UITweener : MonoBehaviour
 {
+	public enum Style
+	{
+		Once,
+		Loop,
+		PingPong,
+	}
+
+	public Style style = Style.Once;
 	public float duration = 1f;
 	float factor;
 
@@ -107,14 +116,16 @@ public abstract class UITweener : MonoBehaviour
 	void Update()
 	{
 		factor += duration > 0 ? Engine.unscaledDeltaTime / duration : 1;
-		if(factor >= 1)
+		if(style == Style.Once && factor >= 1)
 		{
 			Sample(1);
 			enabled = false;
 		}
 		else
 		{
-			Sample(factor);
+			// PingPong runs every second round backwards.
+			float round = factor % 1;
+			Sample(style == Style.PingPong && (int)factor % 2 == 1 ? 1 - round : round);
 		}
 	}
 

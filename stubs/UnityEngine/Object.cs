@@ -197,15 +197,28 @@ namespace UnityEngine
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 position;
+		Vector3 localPosition;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localEulerAngles;
 
+		/// <summary>
+		/// The place in the world: a child moves with its parent (rotations aside).
+		/// </summary>
+		public Vector3 position
+		{
+			get { return parentTransform != null ? parentTransform.position + localPosition : localPosition; }
+			set { localPosition = parentTransform != null ? value - parentTransform.position : value; }
+		}
+
+		/// <summary>
+		/// A new parent keeps the object where it is in the world.
+		/// </summary>
 		public Transform parent
 		{
 			get { return parentTransform; }
 			set
 			{
+				Vector3 world = position;
 				if(parentTransform != null)
 				{
 					parentTransform.children.Remove(this);
@@ -215,6 +228,7 @@ namespace UnityEngine
 				{
 					value.children.Add(this);
 				}
+				position = world;
 			}
 		}
 

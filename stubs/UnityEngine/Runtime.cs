@@ -175,7 +175,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A camera at its position looking along +z; it projects but renders nothing.
+	/// A camera at its position, turned by its localEulerAngles from looking along +z; it projects
+	/// but renders nothing.
 	/// </summary>
 	public class Camera : Behaviour
 	{
@@ -200,10 +201,17 @@ namespace UnityEngine
 
 		public Vector3 WorldToScreenPoint(Vector3 point)
 		{
+			// Into the camera's view: its yaw about y is undone, then its pitch about x.
 			Vector3 d = point - transform.position;
-			float z = Math.Max(d.z, 0.001f);
+			double yaw = -transform.localEulerAngles.y * Math.PI / 180;
+			double pitch = -transform.localEulerAngles.x * Math.PI / 180;
+			float x = (float)(d.x * Math.Cos(yaw) + d.z * Math.Sin(yaw));
+			float ahead = (float)(d.z * Math.Cos(yaw) - d.x * Math.Sin(yaw));
+			float y = (float)(d.y * Math.Cos(pitch) - ahead * Math.Sin(pitch));
+			float z = (float)(d.y * Math.Sin(pitch) + ahead * Math.Cos(pitch));
+			float depth = z != 0 ? z : 0.001f;
 			float f = Screen.height / 2f / (float)Math.Tan(fieldOfView * Math.PI / 360);
-			return new Vector3(Screen.width / 2f + d.x / z * f, Screen.height / 2f + d.y / z * f, d.z);
+			return new Vector3(Screen.width / 2f + x / depth * f, Screen.height / 2f + y / depth * f, z);
 		}
 	}
 
