@@ -20,8 +20,6 @@ public class RewardInfo
 
 public class WeaponInfo
 {
-	public string ID;
-	public string name;
 	public int type;
 	public bool isOwned;
 	/// <summary>
@@ -40,7 +38,6 @@ public class WeaponInfo
 /// </summary>
 public class SkillInfo
 {
-	public string ID;
 	public string name;
 	public string icon;
 	public bool energy_free;

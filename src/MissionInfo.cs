@@ -63,7 +63,6 @@ public class MissionInfo
 public class TaskInfo
 {
 	public string text;
-	public string icon;
 	public bool isFinished;
 }
 

@@ -40,15 +40,14 @@ public class ShooterUIManager : SingletonScript<ShooterUIManager>
 	}
 
 	/// <summary>
-	/// Moves to the state with that key unless the current one is still busy. The callbacks that
-	/// are given run before and after the old state's Usurped and the new state's Usurp; with
-	/// keepHistory the new state records the old one as where it was entered from.
+	/// Moves to the state with that key unless the current one is still busy; with keepHistory the
+	/// new state records the old one as where it was entered from.
 	/// </summary>
 	public void Next(string key, Action onLeave, Action onLeft, Action onEnter, Action onEntered, bool keepHistory, params object[] messages)
 	{
 		if(current == null || current.IsAvailable)
 		{
-			StartCoroutine(Transit(current, states[key], onLeave, onLeft, onEnter, onEntered, keepHistory, messages));
+			StartCoroutine(Transit(current, states[key], keepHistory, messages));
 		}
 	}
 
@@ -56,24 +55,20 @@ public class ShooterUIManager : SingletonScript<ShooterUIManager>
 	{
 		if(current != null && current.IsAvailable && current.LastState != null)
 		{
-			StartCoroutine(Transit(current, current.LastState, null, null, null, null, false, new object[0]));
+			StartCoroutine(Transit(current, current.LastState, false, new object[0]));
 		}
 	}
 
-	IEnumerator Transit(AbsUIState from, AbsUIState to, Action onLeave, Action onLeft, Action onEnter, Action onEntered, bool keepHistory, object[] messages)
+	IEnumerator Transit(AbsUIState from, AbsUIState to, bool keepHistory, object[] messages)
 	{
 		current = to;
 		to.IsAvailable = false;
-		if(onLeave != null) onLeave();
 		if(from != null)
 		{
 			yield return from.Usurped(to, messages);
 		}
-		if(onLeft != null) onLeft();
 		to.Reset(keepHistory ? from : to.LastState, messages);
-		if(onEnter != null) onEnter();
 		yield return to.Usurp(from, messages);
 		to.IsAvailable = true;
-		if(onEntered != null) onEntered();
 	}
 }

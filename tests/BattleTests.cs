@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using Jalrinor.Tutorials;
 using Xunit;
 
 /// <summary>
@@ -263,7 +262,7 @@ public class BattleTests : GameTest
 		Engine.Run(0.2f);
 	}
 
-	class Step : AbsTutorial
+	class Step : MainMenuTutorialManager.ShooterTutorial
 	{
 		public bool ended;
 

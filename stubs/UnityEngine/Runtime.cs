@@ -166,12 +166,6 @@ namespace UnityEngine
 
 	public class Coroutine
 	{
-		internal Engine.Routine routine;
-
-		internal Coroutine(Engine.Routine routine)
-		{
-			this.routine = routine;
-		}
 	}
 
 	/// <summary>

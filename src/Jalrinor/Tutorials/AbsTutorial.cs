@@ -29,25 +29,9 @@ namespace Jalrinor.Tutorials
 			set { isDone = value; }
 		}
 
-		public virtual void StartTutorial()
-		{
-			tutorialManager.currentTutorial = this;
-			OnStart();
-		}
+		public abstract void StartTutorial();
 
-		public virtual void EndTutorial()
-		{
-			IsDone = true;
-			OnEnd();
-			if(nextTutorial != null)
-			{
-				nextTutorial.StartTutorial();
-			}
-			else
-			{
-				tutorialManager.currentTutorial = null;
-			}
-		}
+		public abstract void EndTutorial();
 
 		public abstract void OnStart();
 
