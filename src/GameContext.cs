@@ -30,6 +30,17 @@ public class GameContext : Singleton<GameContext>
 	public bool og_win { get { return Get("og_win", false); } set { Set("og_win", og_win, value); } }
 	public bool newquest { get { return Get("newquest", false); } set { Set("newquest", newquest, value); } }
 
+	/// <summary>
+	/// Stores the day of the first run, counted from 1970-01-01, as st_install_day.
+	/// </summary>
+	public GameContext()
+	{
+		if(!PlayerPrefs.HasKey("st_install_day"))
+		{
+			st_install_day = (DateTime.Today - DateTime.UnixEpoch).Days;
+		}
+	}
+
 	private static bool IsStored(string key)
 	{
 		return key.StartsWith("st_") || key.StartsWith("tutorials_") || key.StartsWith("setting_") || key.StartsWith("player_");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Jalrinor.Cs;
 using Jalrinor.Tasks;
 using Jalrinor.UI;
 
@@ -43,6 +44,14 @@ public class MainUIHandler : MonoBehaviour
 				return true;
 			case "level_01_btnlast":
 				TaskManager.Instance.Submit(new UIMissionGroupNext(false));
+				return true;
+			case "weapon_01_btn31":
+			case "weapon_01_btn32":
+			case "weapon_01_btn33":
+			case "weapon_01_btn34":
+				// The part buttons make parts 0 to 3 current; the fragment missions follow.
+				GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI").currentPart = uiEvent.name[uiEvent.name.Length - 1] - '1';
+				GameObjectPool.Instance.FindComponent<PartFragAdapter>("_UI").Reset();
 				return true;
 		}
 		return false;

@@ -49,7 +49,8 @@ public class ReadyState : AbsShooterPanelCoroutineUIState
 }
 
 /// <summary>
-/// The weapon screen of the WeaponInfo passed, with the missions that drop its part's fragment.
+/// The weapon screen of the WeaponInfo passed, with the missions that drop its part's fragment;
+/// without one it keeps its current weapon.
 /// </summary>
 public class WeaponState : AbsShooterPanelCoroutineUIState
 {
@@ -67,10 +68,8 @@ public class WeaponState : AbsShooterPanelCoroutineUIState
 	{
 		ShowPanel(true);
 		WeaponInfo weaponInfo = messages.Length > 0 ? messages[0] as WeaponInfo : null;
-		if(weaponInfo != null)
-		{
-			GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI").Goto(ShooterData.Instance.GetWeaponInfos().IndexOf(weaponInfo));
-		}
+		WeaponGoList weaponGoList = GameObjectPool.Instance.FindComponent<WeaponGoList>("_UI");
+		weaponGoList.Goto(weaponInfo != null ? ShooterData.Instance.GetWeaponInfos().IndexOf(weaponInfo) : weaponGoList.currentIndex);
 		GameObjectPool.Instance.FindComponent<PartFragAdapter>("_UI").Reset();
 		yield break;
 	}

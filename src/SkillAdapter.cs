@@ -23,7 +23,7 @@ public class SkillAdapter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the rolled skill; the energy-free skill makes the next start cost nothing.
+	/// Shows the rolled skill; while the energy-free skill is shown, the next start costs nothing.
 	/// </summary>
 	public void OnRandomSkillClick(GameObject go, object obj)
 	{
@@ -31,9 +31,6 @@ public class SkillAdapter : MonoBehaviour
 		SkillInfo skill = skills[UnityEngine.Random.Range(0, skills.Count)];
 		NGUIRes.SetIcon(randomSkill.icon, skill.icon, true);
 		NGUIRes.SetText(randomSkill.title, skill.name);
-		if(skill.energy_free)
-		{
-			GameContext.Instance.tmp_energy_free = true;
-		}
+		GameContext.Instance.tmp_energy_free = skill.energy_free;
 	}
 }

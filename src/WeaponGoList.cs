@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Net;
+using UniRx;
 
 /// <summary>
 /// The weapon screen's models, one a weapon in the data's order; the one shown is turned by
@@ -20,6 +21,26 @@ public class WeaponGoList : MonoBehaviour
 	void Awake()
 	{
 		Goto(0);
+	}
+
+	void Start()
+	{
+		DownloadManager.Instance.onProgress += OnDownload;
+		DownloadManager.Instance.onFinish += OnDownload;
+	}
+
+	void OnDestroy()
+	{
+		DownloadManager.Instance.onProgress -= OnDownload;
+		DownloadManager.Instance.onFinish -= OnDownload;
+	}
+
+	/// <summary>
+	/// Download events come from worker threads; the readout is redrawn on the main thread.
+	/// </summary>
+	void OnDownload(IDownloader downloader)
+	{
+		MainThreadDispatcher.Post(UpdateProgress);
 	}
 
 	public void Goto(int index)

@@ -56,7 +56,7 @@ public class MenuTests : GameTest
 		Shows("label download_01_title: Glacier", "label download_01_size: 1KB", "sprite download_01_btn01 [download_01_btn01]");
 		Assert.False(Go("MissionInfo001").active);
 		Do("click download_01_btn01");
-		Assert.Equal(new[] { "3 0" }, Events("Download_pack"));
+		Assert.Equal(new[] { "3 " + GameContext.Instance.st_install_day }, Events("Download_pack"));
 		Until(() => !Go("download_01panel").active);
 		Shows("label level_01_starnub: 10", "sprite missioninfo_01_lvstyle01 [lvstyle_01] (gray)");
 		Assert.True(File.Exists(Path.Combine(dataPath, "3", "pack3_01.pack")));
@@ -174,8 +174,8 @@ public class MenuTests : GameTest
 		Do("wait 1.1");
 		Assert.Equal("ShooterMission01", Application.loadedLevelName);
 		Assert.Equal(25, PlayerPrefs.GetInt("energy", 0));
-		Assert.Equal(new[] { "M001 0" }, Events("Level_Play_First"));
-		Assert.Equal(new[] { "M001 0" }, Events("Level_Replay"));
+		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Play_First"));
+		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Replay"));
 		Shows("label missiondialog_01_name: Outpost");
 		Do("click MissionDialog");
 		Assert.False(Go("loading_01panel").active);

@@ -40,7 +40,7 @@ public class ResultTests : GameTest
 		Until(() => GameContext.Instance.st_star_count == 2);
 		Do("wait 1.1");
 		Shows("label win_01_nub01: 60/100", "sprite win_01_progress01 [win_01_progress01] fill 0.60");
-		Assert.Equal(new[] { "M001 0" }, Events("Level_Complete_First"));
+		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Complete_First"));
 		Restart();
 		Assert.False(Mission("M002").is_locked);
 		Assert.True(Mission("M001").isTried);
@@ -139,7 +139,7 @@ public class ResultTests : GameTest
 		Shows("sprite lose_01panel [lose_01_bg]");
 		Assert.False(GameContext.Instance.og_win);
 		Assert.Equal(1, GameContext.Instance.tmp_failed);
-		Assert.Equal(new[] { "M001 0" }, Events("Level_Failed"));
+		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Failed"));
 		Assert.Equal(0, GameContext.Instance.player_exp);
 	}
 
