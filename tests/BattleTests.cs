@@ -49,14 +49,14 @@ public class BattleTests : GameTest
 		Assert.Equal(manager.Find("south").transform.position, manager.Spawn("south", "Enemies/Heavy").transform.position);
 		Assert.Null(manager.Spawn("north", "Enemies/Nothing"));
 		Assert.Contains(manager.FindOne(), manager.spawns);
-		while(!manager.Find("north").IsSpawnDone())
-		{
-			manager.Find("north").Spawn();
-		}
-		Assert.False(manager.IsSpawnDone());
 		while(!manager.Find("south").IsSpawnDone())
 		{
 			manager.Find("south").Spawn();
+		}
+		Assert.False(manager.IsSpawnDone());
+		while(!manager.Find("north").IsSpawnDone())
+		{
+			manager.Find("north").Spawn();
 		}
 		Assert.True(manager.IsSpawnDone());
 		manager.ResetSpawn();
@@ -198,24 +198,53 @@ public class BattleTests : GameTest
 		Shows("sprite crosshair_point_normal [crosshair_point_normal]");
 	}
 
+	const string Crosshair = "sprite crosshair [crosshair]";
+	const string Point = "sprite crosshair_point [crosshair_point]";
+
 	[Fact]
-	public void WidgetTasksSwitchTheHud()
+	public void WeaponSlotsShowTheirIcons()
 	{
 		Submit(new UIPlayerUpdateGun("UI/All0.gun_m4", "UI/All0.gun_pistol"));
 		Shows("sprite war_01_gun2D_02 [gun_m4]", "sprite war_01_gun2D_01 [gun_pistol]");
+	}
+
+	[Fact]
+	public void AimCrosshairGoesOffAndOn()
+	{
 		Submit(new UIShowAimUITask(false));
-		Hides("sprite crosshair [crosshair]", "sprite crosshair_point [crosshair_point]");
+		Hides(Crosshair, Point);
 		Submit(new UIShowAimUITask(true));
+		Shows(Crosshair, Point);
+	}
+
+	[Fact]
+	public void IdlePointGoesOffAndOn()
+	{
 		Submit(new UIShowIdleUITask(false));
 		Hides("sprite crosshair_point_normal [crosshair_point_normal]");
+		Submit(new UIShowIdleUITask(true));
+		Shows("sprite crosshair_point_normal [crosshair_point_normal]");
+	}
+
+	[Fact]
+	public void SniperScopeReplacesTheCrosshairAndGivesItBack()
+	{
+		string[] scope = { "sprite reticle_01 [reticle_01]", "sprite reticle_02 [reticle_02]", "sprite reticle_03 [reticle_03]", "sprite reticle_04 [reticle_04]" };
 		Submit(new UIShowSniperUITask(true));
-		Shows("sprite reticle_01 [reticle_01]", "sprite reticle_04 [reticle_04]");
-		Hides("sprite crosshair [crosshair]", "sprite crosshair_point [crosshair_point]");
+		Shows(scope);
+		Hides(Crosshair, Point);
 		Submit(new UIShowSniperUITask(false));
-		Hides("sprite reticle_01 [reticle_01]");
-		Shows("sprite crosshair [crosshair]");
+		Hides(scope);
+		Shows(Crosshair, Point);
+	}
+
+	[Fact]
+	public void NamedWidgetGoesOnAndOff()
+	{
 		Submit(new UIShowUIWidgetTask("warning_01", true));
 		Shows("sprite warning_01 [warning_01]");
+		Submit(new UIShowUIWidgetTask("warning_01", false));
+		Hides("sprite warning_01 [warning_01]");
 	}
 
 	[Fact]

@@ -1,4 +1,8 @@
+using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Jalrinor.Cs;
 using Jalrinor.Net;
@@ -49,18 +53,38 @@ public class MenuTests : GameTest
 		Assert.Equal("M005", Get<MissionInfoAdapter>("_UI").GetItem(0).ID);
 	}
 
+	/// <summary>
+	/// The content server sends half of a 2 KB pack, waits until the screen shows it, then the rest.
+	/// </summary>
 	[Fact]
-	public void DownloadCardDownloadsTheGroupThenShowsItsMissions()
+	public void DownloadCardShowsTheProgressThenTheGroupsMissions()
 	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		DownloadManager.Instance.baseUrl = "http://localhost:" + ((IPEndPoint)server.LocalEndpoint).Port + "/";
 		Do("click mainmenu_01_mission01", "click level_01_btnnext", "click level_01_btnnext");
 		Shows("label download_01_title: Glacier", "label download_01_size: 1KB", "sprite download_01_btn01 [download_01_btn01]");
 		Assert.False(Go("MissionInfo001").active);
 		Do("click download_01_btn01");
 		Assert.Equal(new[] { "3 " + GameContext.Instance.st_install_day }, Events("Download_pack"));
-		Until(() => !Go("download_01panel").active);
+		using(Socket content = server.AcceptSocket())
+		{
+			content.Receive(new byte[4096]);
+			content.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2048\r\n\r\n"));
+			content.Send(new byte[1024]);
+			Until(() => Program.Screen().Contains("label download_01_progresstxt: 1.0KB/2.0KB"));
+			Shows("sprite download_01_progressbar [download_01_progressbar] fill 0.50");
+			Hides("sprite download_01_btn01 [download_01_btn01]");
+			Do("click ready_01_btn05");
+			Shows("label weapon_01_download: 1.0KB/2.0KB", "sprite weapon_01_downloadbar [weapon_01_downloadbar] fill 0.50");
+			content.Send(new byte[1024]);
+			Until(() => Program.Screen().Contains("label weapon_01_download: 0B/0B"));
+		}
+		server.Stop();
+		Do("click mainmenu_01_mission01");
+		Hides("label download_01_title: Glacier");
 		Shows("label level_01_starnub: 10", "sprite missioninfo_01_lvstyle01 [lvstyle_01] (gray)");
-		Assert.True(File.Exists(Path.Combine(dataPath, "3", "pack3_01.pack")));
-		Assert.True(ShooterData.Instance.IsDownloaded("3"));
+		Assert.Equal(2048, new FileInfo(Path.Combine(dataPath, "3", "pack3_01.pack")).Length);
 	}
 
 	[Fact]
@@ -105,13 +129,18 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void BadgesFollowTheirValues()
+	public void MoreGamesBadgeFollowsItsSetting()
 	{
 		Shows("sprite mainmenu_01_moregames [mainmenu_01_moregames]");
-		Hides("sprite mainmenu_01_quest [mainmenu_01_quest]");
 		GameContext.Instance.setting_moregames = false;
-		GameContext.Instance.newquest = true;
 		Hides("sprite mainmenu_01_moregames [mainmenu_01_moregames]");
+	}
+
+	[Fact]
+	public void NewQuestBadgeFollowsItsFlag()
+	{
+		Hides("sprite mainmenu_01_quest [mainmenu_01_quest]");
+		GameContext.Instance.newquest = true;
 		Shows("sprite mainmenu_01_quest [mainmenu_01_quest]");
 	}
 
@@ -133,20 +162,32 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void WeaponScreenTurnsItsListAndListsTheMissionsThatDropThePartsFragment()
+	public void DragTurnsTheWeaponShown()
 	{
-		ShooterData.Instance.GetMissionInfos().ForEach(m => m.is_locked = false);
 		Do("click ready_01_btn05", "drag weapon_01_drag 20 10");
 		Vector3 euler = Go("weapon_01_model01").transform.localEulerAngles;
 		Assert.Equal(-10, euler.y, 3);
 		Assert.Equal(-5, euler.x, 3);
-		Assert.False(Go("weapon_01_model02").active);
+		Hides("sprite weapon_01_model02 [weapon_01_model02]");
+	}
+
+	[Fact]
+	public void WeaponScreenListsTheMissionsThatDropTheChosenPartsFragment()
+	{
+		ShooterData.Instance.GetMissionInfos().ForEach(m => m.is_locked = false);
+		Do("click ready_01_btn05");
 		Shows("label missiondialog_text4: Convoy", "label missiondialog_text4: Harbor");
 		Assert.False(Get<UILabel>("partfrag_01/missiondialog_text3").enabled);
 		Assert.False(Go("partfrag_03").active);
-		Do("click partfrag_02/missiondialog_btn01");
+		Do("click weapon_01_btn33");
+		Shows("label missiondialog_text4: Commander");
+		Hides("label missiondialog_text4: Convoy", "label missiondialog_text4: Harbor");
+		Do("click weapon_01_btn31", "click partfrag_02/missiondialog_btn01");
 		Shows("label ready_01_name: Harbor");
 		Assert.False(Go("weapon_01panel").active);
+		Do("back");
+		Shows("sprite weapon_01_model01 [weapon_01_model01]", "label missiondialog_text4: Convoy");
+		Hides("sprite weapon_01_model02 [weapon_01_model02]");
 	}
 
 	[Fact]
@@ -166,7 +207,14 @@ public class MenuTests : GameTest
 	[Fact]
 	public void StartingAMissionSpendsEnergyLoadsItsSceneAndStartsTheBattle()
 	{
-		Do("wait 1", "click mainmenu_01_mission01", "click MissionInfo001/" + Row + "missioninfo_01_btn201", "click ready_01_start01");
+		int installDay = (DateTime.Today - DateTime.UnixEpoch).Days - 3;
+		GameContext.Instance.st_install_day = installDay;
+		Restart();
+		Do("wait 1", "click mainmenu_01_mission01", "click MissionInfo001/" + Row + "missioninfo_01_btn201", "click ready_01_btn10");
+		Shows("label ready_01_skillname: Free Start");
+		Do("click ready_01_btn10", "click ready_01_btn10");
+		Shows("label ready_01_skillname: Double Gold");
+		Do("click ready_01_start01");
 		Shows("sprite ballon_01_icon [power_02]", "label ballon_01_txt: -5");
 		Assert.False(Get<MainUIHandler>("_UI").canClick || ShooterUIManager.Instance.canBack);
 		Do("wait 0.6");
@@ -174,8 +222,8 @@ public class MenuTests : GameTest
 		Do("wait 1.1");
 		Assert.Equal("ShooterMission01", Application.loadedLevelName);
 		Assert.Equal(25, PlayerPrefs.GetInt("energy", 0));
-		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Play_First"));
-		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Replay"));
+		Assert.Equal(new[] { "M001 " + installDay }, Events("Level_Play_First"));
+		Assert.Equal(new[] { "M001 " + installDay }, Events("Level_Replay"));
 		Shows("label missiondialog_01_name: Outpost");
 		Do("click MissionDialog");
 		Assert.False(Go("loading_01panel").active);

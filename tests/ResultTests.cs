@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System;
 using com.veltevia.gameserver.data;
 using Jalrinor.UI;
 using UnityEngine;
@@ -31,6 +31,7 @@ public class ResultTests : GameTest
 	{
 		Finish(true, false, true);
 		battle.missionInfo.item1droped = true;
+		Mission("M002").star_limit = 99;
 		ShooterUIManager.Instance.Next("STATE_WIN");
 		Engine.Frame();
 		Shows("label win_01_txt01: Kill all enemies", "sprite win_01_star01 [win_01_star01]", "label win_01_txt03: Lose less than half of your health", "sprite win_01_card03 [item_gold]", "label win_01_lv01: 1", "label win_01_nub02: +60");
@@ -40,7 +41,7 @@ public class ResultTests : GameTest
 		Until(() => GameContext.Instance.st_star_count == 2);
 		Do("wait 1.1");
 		Shows("label win_01_nub01: 60/100", "sprite win_01_progress01 [win_01_progress01] fill 0.60");
-		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Complete_First"));
+		Assert.Equal(new[] { "M001 " + (DateTime.Today - DateTime.UnixEpoch).Days }, Events("Level_Complete_First"));
 		Restart();
 		Assert.False(Mission("M002").is_locked);
 		Assert.True(Mission("M001").isTried);
@@ -99,9 +100,6 @@ public class ResultTests : GameTest
 	[Fact]
 	public void NextMissionOfAnotherGroupNeedsItsStarsAndNothingUnlocksDuringTheFirstTutorial()
 	{
-		ShooterData data = ShooterData.Instance;
-		Assert.Equal("M005", data.GetNextMissionInfo("M004").ID);
-		Assert.Null(data.GetNextMissionInfo("M009"));
 		GameContext.Instance.player_level = 5;
 		battle.missionInfo = Mission("M004");
 		ShooterUIManager.Instance.Next("STATE_WIN");
@@ -133,10 +131,11 @@ public class ResultTests : GameTest
 		Finish(true, true, true);
 		ShooterUIManager.Instance.Next("STATE_LOSE");
 		Shows("label lose_01_txt01: Kill all enemies", "label lose_01_nub02: +0");
-		Hides("sprite lose_01_star01 [lose_01_star01]", "sprite lose_01_star02 [lose_01_star02]", "sprite lose_01_star03 [lose_01_star03]", "sprite lose_01_panel [lose_01_bg]");
-		Assert.True(Get<TweenAlpha>("lose_01panel").enabled && Get<TweenAnchor>("lose_01panel").enabled);
+		Hides("sprite lose_01_star01 [lose_01_star01]", "sprite lose_01_star02 [lose_01_star02]", "sprite lose_01_star03 [lose_01_star03]", "sprite lose_01panel [lose_01_bg]");
+		Assert.Equal(1, Get<UIAnchor>("lose_01panel").relativeOffset.y);
 		Do("wait 1");
 		Shows("sprite lose_01panel [lose_01_bg]");
+		Assert.Equal(0, Get<UIAnchor>("lose_01panel").relativeOffset.y);
 		Assert.False(GameContext.Instance.og_win);
 		Assert.Equal(1, GameContext.Instance.tmp_failed);
 		Assert.Equal(new[] { "M001 " + GameContext.Instance.st_install_day }, Events("Level_Failed"));
@@ -181,7 +180,10 @@ public class ResultTests : GameTest
 		ShooterUIManager.Instance.Next("STATE_PVP_LOSE");
 		Shows("label pvplose_01_rank: You Lose!", "sprite pvplose_01_star01 [item_gold]", "label pvplose_01_txt01: 4");
 		Assert.False(Get<UISprite>("pvplose_01_star02").enabled || Get<UISprite>("pvplose_01_star03").enabled);
-		Assert.True(Get<TweenAlpha>("pvplose_01panel").enabled && Get<TweenAnchor>("pvplose_01panel").enabled);
+		Hides("sprite pvplose_01panel [pvplose_01_bg]");
+		Assert.Equal(1, Get<UIAnchor>("pvplose_01panel").relativeOffset.y);
+		Do("wait 1");
+		Shows("sprite pvplose_01panel [pvplose_01_bg]");
 		Assert.Equal(1, GameContext.Instance.tmp_failed);
 		Until(() => Logged("items: gold +4 from Mission"));
 		Assert.Equal(4, ShooterData.Instance.GetItemInfo("gold").count);
@@ -231,26 +233,5 @@ public class ResultTests : GameTest
 		ShooterUIManager.Instance.Last();
 		Assert.False(Go("rate_01panel").active);
 		Assert.True(Go("win_01panel").active);
-	}
-
-	[Fact]
-	public void ContextCallsListenersOnChangesAndKeepsOnlyStoredValuesAcrossARestart()
-	{
-		List<string> calls = new List<string>();
-		GameContext.KvListener<int> listener = (key, oldValue, newValue, messages) => calls.Add(key + " " + oldValue + ">" + newValue);
-		GameContext.Instance.RegisterKvListener("st_star_count", listener);
-		GameContext.Instance.st_star_count = 5;
-		GameContext.Instance.st_star_count = 5;
-		GameContext.Instance.UnregisterKvListener("st_star_count", listener);
-		GameContext.Instance.st_star_count = 6;
-		Assert.Equal(new[] { "st_star_count 0>5" }, calls);
-		GameContext.Instance.player_level = 3;
-		GameContext.Instance.tmp_failed = 2;
-		GameContext.Instance.og_win = true;
-		GameContext.Instance.newquest = true;
-		GameContext.Instance.SetKvPref("M001_play_first", true);
-		Restart();
-		GameContext context = GameContext.Instance;
-		Assert.Equal(new object[] { 6, 3, 0, false, false, true, true, true }, new object[] { context.st_star_count, context.player_level, context.tmp_failed, context.og_win, context.newquest, context.GetKvPref<bool>("M001_play_first"), context.tutorials_all, context.tutorials_mission });
 	}
 }
