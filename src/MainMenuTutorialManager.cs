@@ -15,7 +15,7 @@ public class MainMenuTutorialManager : AbsTutorialManager
             Init();
             currentTutorial.StartTutorial();
         }
-        else
+        else if (Singleton<GameContext>.Instance.tutorials_all)
         {
             StartUpgrade();
         }

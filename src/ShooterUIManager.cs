@@ -41,7 +41,8 @@ public class ShooterUIManager : SingletonScript<ShooterUIManager>
 
 	/// <summary>
 	/// Moves to the state with that key unless the current one is still busy; with keepHistory the
-	/// new state records the old one as where it was entered from.
+	/// new state records the old one as where it was entered from (a state entered from itself
+	/// keeps the one it had).
 	/// </summary>
 	public void Next(string key, Action onLeave, Action onLeft, Action onEnter, Action onEntered, bool keepHistory, params object[] messages)
 	{
@@ -67,7 +68,7 @@ public class ShooterUIManager : SingletonScript<ShooterUIManager>
 		{
 			yield return from.Usurped(to, messages);
 		}
-		to.Reset(keepHistory ? from : to.LastState, messages);
+		to.Reset(keepHistory && from != to ? from : to.LastState, messages);
 		yield return to.Usurp(from, messages);
 		to.IsAvailable = true;
 	}

@@ -191,6 +191,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void BackFromAReadyScreenOpenedThroughAnotherReadyScreensWeaponScreenGoesToTheMissionList()
+	{
+		ShooterData.Instance.GetMissionInfos().ForEach(m => m.is_locked = false);
+		Do("click mainmenu_01_mission01", "click MissionInfo001/" + Row + "missioninfo_01_btn201", "click ready_01_btn05", "click partfrag_02/missiondialog_btn01");
+		Shows("label ready_01_name: Harbor");
+		Do("back");
+		Assert.True(Go("level_01panel").active);
+		Assert.False(Go("ready_01panel").active);
+	}
+
+	[Fact]
 	public void BackGoesToTheStateTheScreenWasEnteredFromUnlessBackIsOff()
 	{
 		Do("click mainmenu_01_mission01", "click MissionInfo001/" + Row + "missioninfo_01_btn201", "back");

@@ -55,6 +55,16 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void NoTutorialStartsWhileTutorialsAreOff()
+	{
+		GameContext.Instance.tutorials_all = false;
+		Restart();
+		Do("wait 1");
+		Assert.Empty(Events("Tutorial_start"));
+		Hides("sprite guide_black [guide_black]");
+	}
+
+	[Fact]
 	public void UpgradeTutorialWaitsForAnOwnedWeapon()
 	{
 		GameContext.Instance.tutorials_mission = true;
