@@ -329,6 +329,8 @@ public class MainMenuTutorialManager : AbsTutorialManager
                         mga.missionInfoAdapter.OnMissionClick(uiEvent.gameObject, mi);
 
                         retval = true;
+                        // A second click before the step ends is left to the menu.
+                        UIActionHandler.Instance.onHandleAction -= OnHandleAction;
 
                         SingletonScript<UIGuider>.Instance.HideGuide();
                         SingletonScript<UIGuider>.Instance.HideContent();
@@ -350,11 +352,10 @@ public class MainMenuTutorialManager : AbsTutorialManager
     private class RandomButton : MssionTutorial
     {
         /// <summary>
-        /// This flag is static, so it is shared by every RandomButton instance for the life of the
-        /// process. The random skill is triggered at most once per run, even if this step is
-        /// created again.
+        /// The random skill is triggered at most once per instance; a chain built again has its
+        /// own step.
         /// </summary>
-        static bool done = false;
+        bool done = false;
         public override void OnStart()
         {
             SingletonScript<Handler>.Instance.HandleDelay((m) =>

@@ -33,7 +33,7 @@ public class NGUIDrag3D : MonoBehaviour {
 		if(target != null && enabled) {
 			// Horizontal drag turns around Y and vertical drag around X, each scaled by dragScale.
 			delta.Scale(dragScale);
-			Vector2 euler = target.localEulerAngles;
+			Vector3 euler = target.localEulerAngles;
 			euler.y -= delta.x;
 			euler.x -= delta.y;
 			target.localEulerAngles = euler;

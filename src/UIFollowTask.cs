@@ -75,7 +75,10 @@ public class UIFollowTask : AbsCoroutineTask
 			anchor.relativeOffset = relativeOffset;
 			yield return null;
 		}
-		anchor.GetComponent<UISprite>().enabled = false;
-		anchor.GetComponent<TweenAlpha>().enabled = false;
+		if(anchor != null)
+		{
+			anchor.GetComponent<UISprite>().enabled = false;
+			anchor.GetComponent<TweenAlpha>().enabled = false;
+		}
 	}
 }

@@ -64,8 +64,8 @@ public class UIFovTask : AbsCoroutineTask
 			lastTime = Time.realtimeSinceStartup;
 			currentTime += deltaTime;
 			// currentTime / time can go past 1 on the last frame; Lerp clamps it, so the final
-			// value is exactly fov. A time of 0 divides by zero.
-			CameraAction.Instance.currentAction.cameraFov =  Mathf.Lerp(initFov,fov,currentTime/time);
+			// value is exactly fov. A time of 0 sets fov at once.
+			CameraAction.Instance.currentAction.cameraFov =  Mathf.Lerp(initFov,fov,time > 0 ? currentTime/time : 1);
 			yield return null;
 		}
 	}

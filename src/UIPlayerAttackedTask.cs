@@ -60,7 +60,12 @@ public class UIPlayerAttackedTask : AbsShooterNormalTask
 		// With no item only the overlay is shown, without an arrow.
 		if(item != null)
 		{
-			Vector2 point = Camera.main.WorldToScreenPoint(item.transform.position);
+			Vector3 point = Camera.main.WorldToScreenPoint(item.transform.position);
+			// Behind the camera the projection is mirrored through the centre, so it is turned back.
+			if(point.z < 0)
+			{
+				point = new Vector3(Screen.width - point.x, Screen.height - point.y, point.z);
+			}
 			string bloodArrowName = "bloodarrow_01";
 			// Left and right win over up and down; a 10-pixel dead zone around the centre counts
 			// as neither.

@@ -135,6 +135,9 @@ public class BattleTests : GameTest
 		Engine.Run(0.6f);
 		Assert.Equal(40f, Get<Camera>("PlayerCamera").fieldOfView);
 		Assert.Equal(40f, ShooterGameTricker.Instance.idleFov);
+		Submit(new UIFovTask(60, 0));
+		Engine.Frame();
+		Assert.Equal(60f, Get<Camera>("PlayerCamera").fieldOfView);
 	}
 
 	[Fact]
@@ -170,6 +173,10 @@ public class BattleTests : GameTest
 		Submit(new UIPlayerAttackedTask(gun));
 		Shows(arrows[3]);
 		Hides(arrows[0], arrows[1], arrows[2]);
+		Do("drag BattleView -800 0", "wait 0.6");
+		Submit(new UIPlayerAttackedTask(gun));
+		Shows(arrows[3]);
+		Hides(arrows[1]);
 	}
 
 	[Fact]

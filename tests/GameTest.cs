@@ -61,7 +61,6 @@ public abstract class GameTest : IDisposable
 			}
 		}
 		typeof(UIStartMission).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
-		typeof(MainMenuTutorialManager).GetNestedType("RandomButton", BindingFlags.NonPublic).GetField("done", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		UnityEngine.Random.seed = 1;
 		SysInfoManager.IsSysLevelHigh = true;
 		FlurryAgent.events.Clear();

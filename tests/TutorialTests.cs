@@ -55,6 +55,17 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void LeavingTheReadyScreenDuringTheTutorialKeepsItsStepsWhole()
+	{
+		Do("wait 1", "click mainmenu_01_mission01", "wait 1", "click missioninfo_01_btn201", "back", "click MissionInfo001/missioninfo_01_panelbtn01/missioninfo_01_btn201", "wait 1.5");
+		Assert.Equal(new[] { "MissionButton", "LevelButton" }, Events("Tutorial_Complete"));
+		Do("click ready_01_btn10_guide", "back");
+		UnityEngine.Engine.LoadLevel(Scenes.MainMenu);
+		Do("wait 1", "click mainmenu_01_mission01", "wait 1", "click missioninfo_01_btn201", "wait 1.5", "click ready_01_btn10_guide");
+		Shows("label guide_text: Ready for the battle, Soldier!");
+	}
+
+	[Fact]
 	public void NoTutorialStartsWhileTutorialsAreOff()
 	{
 		GameContext.Instance.tutorials_all = false;
