@@ -26,6 +26,14 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		// The game's worker threads finish their saves before the next run's folder is set.
+		for(int i = 0; i < 100 && ThreadPool.PendingWorkItemCount > 0; i++)
+		{
+			Thread.Sleep(10);
+		}
+		lock(ShooterData.Instance)
+		{
+		}
 		Engine.Reset();
 		try
 		{
