@@ -55,9 +55,8 @@ public class UIPlayerReloadTask :AbsShooterCoroutineTask
 	{
 		if(show)
 		{
-			var acc = (AbsCombatantController)SingletonScript<GameManager>.Instance.inputController;
 			// Weapon type 2 plays "fx_reload2" and every other type plays "fx_reload1".
-			switch(acc.weapon.weaponInfo.type)
+			switch(SingletonScript<GameManager>.Instance.inputController.weapon.weaponInfo.type)
 			{
 				case 2:
 					SingletonScript<ShooterSoundManager>.Instance.PlayEffect("fx_reload2", false);break;
@@ -86,13 +85,11 @@ public class UIPlayerReloadTask :AbsShooterCoroutineTask
 		else
 		{
 			// Hiding also stops the ring's progress tween, which the show branch never starts.
-			var tp = GameObjectPool.Instance.FindComponent<TweenProgress>("war_01_ring_02");
-			tp.enabled =false;
+			GameObjectPool.Instance.FindComponent<TweenProgress>("war_01_ring_02").enabled = false;
 			GameObjectPool.Instance.FindComponent<UISprite>("war_01_ring_02").enabled = false;
 			GameObjectPool.Instance.FindComponent<UISprite>("war_01_bg04").enabled = false;
 			GameObjectPool.Instance.FindComponent<UISprite>("crosshair_point_normal").enabled = true;
-			var timeLabel = GameObjectPool.Instance.FindComponent<UILabel>("war_01_time02");
-			timeLabel.enabled = false;
+			GameObjectPool.Instance.FindComponent<UILabel>("war_01_time02").enabled = false;
 			yield return null;
 		}
 	}
