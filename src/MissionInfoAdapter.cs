@@ -329,9 +329,8 @@ public class MissionInfoAdapter : AbsListAdapter<MissionInfo> {
 	public void OnMissionClick(GameObject go, object obj) {
 		if(obj != null) {
 			MissionInfo missionInfo = (MissionInfo)obj;
-			bool isAvailable = missionInfo.IsAvailable();
 			// Unavailable missions ignore the click.
-			if(isAvailable) {
+			if(missionInfo.IsAvailable()) {
 				GameContext.Instance.tmp_current_mission = missionInfo.ID;
 				PlayingSceneParam playingSceneParam = new PlayingSceneParam();
 				playingSceneParam.missionInfo = missionInfo;

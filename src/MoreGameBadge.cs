@@ -7,8 +7,7 @@ using Jalrinor.Cs;
 public class MoreGameBadge : MonoBehaviour {
     public UISprite us;
     void Awake() {
-        bool b = GameContext.Instance.setting_moregames;
-        us.enabled = b;
+        us.enabled = GameContext.Instance.setting_moregames;
 
         GameContext.Instance.RegisterKvListener<bool>("setting_moregames", OnChange);
     }

@@ -7,8 +7,7 @@ public class NewQuestBadge : MonoBehaviour {
     /// Shows the badge from the newquest flag, then follows changes through the key-value listener.
     /// </summary>
     void Awake() {
-        bool b = GameContext.Instance.newquest;
-        us.enabled = b;
+        us.enabled = GameContext.Instance.newquest;
 
         GameContext.Instance.RegisterKvListener<bool>("newquest", OnChange);
     }

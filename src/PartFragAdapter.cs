@@ -49,8 +49,7 @@ public class PartFragAdapter : AbsListAdapter<MissionInfo> {
 	private void OnClick(GameObject go, object obj) {
 		if(obj != null) {
 			MissionInfo missionInfo = (MissionInfo)obj;
-			bool isAvailable = missionInfo.IsAvailable();
-			if(isAvailable) {
+			if(missionInfo.IsAvailable()) {
 				GameContext.Instance.tmp_current_mission = missionInfo.ID;
 				PlayingSceneParam playingSceneParam = new PlayingSceneParam();
 				playingSceneParam.missionInfo = missionInfo;

@@ -68,7 +68,6 @@ public class WinState : AbsShooterPanelCoroutineUIState
                     break;
             }
         }
-        MissionInfo missionInfo = p.missionInfo;
         var next = ShooterData.Instance.GetNextMissionInfo(p.missionInfo.ID);
         if (next != null)
             if (GameContext.Instance.tutorials_all == false || (GameContext.Instance.tutorials_all == true && (GameContext.Instance.tutorials_mission == true || GameContext.Instance.tutorials_upgrade == true)))
@@ -77,7 +76,7 @@ public class WinState : AbsShooterPanelCoroutineUIState
                 // one and has it. Unlocking is skipped until the content is present.
                 bool installed = (ShooterData.Instance.IsNeedDownload(next.mission_group) && ShooterData.Instance.IsDownloaded(next.mission_group)) || !ShooterData.Instance.IsNeedDownload(next.mission_group);
                 if (installed)
-                    if (missionInfo.mission_group == next.mission_group || next.star_limit <= ShooterData.Instance.GetMissionStarCount())
+                    if (p.missionInfo.mission_group == next.mission_group || next.star_limit <= ShooterData.Instance.GetMissionStarCount())
                         if (next.is_locked)
                         {
                             // The flag is cleared in memory first so the screen sees the unlocked
