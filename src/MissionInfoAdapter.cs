@@ -345,7 +345,6 @@ public class MissionInfoAdapter : AbsListAdapter<MissionInfo> {
 	public void OnDownloadClick(GameObject go, object obj) {
 		if(obj != null) {
 			MissionGroup missionGroup = (MissionGroup)obj;
-			string[] urls = missionGroup.download_urls.Split(new char[]{','});
 			missionGroup.Download();
 			// Resets right after starting so the row switches from the button to the progress
 			// display.

@@ -193,8 +193,6 @@ public class LoseState : AbsShooterPanelCoroutineUIState
         NGUIRes.SetEnabled("lose_01_star02", false);
         NGUIRes.SetEnabled("lose_01_star03", false);
 
-        List<string> icons = new List<string>();
-
         IsAvailable = true;
         Submit(new LevelUp("lose_01_lv01", "lose_01_progress01", "lose_01_nub01", "lose_01_nub02", false));
         Platform.ShowFeatureviewRect(Platform.LAND_BOTTOM);
@@ -299,7 +297,6 @@ public class PvpWinState : AbsShooterPanelCoroutineUIState
             pvp3 = ShooterData.Instance.Reward(reward3.ItemId, 1, true);
         }
 
-        UISprite icon = GameObjectPool.Instance.FindComponent<UISprite>("pvpwin_01_icon");
         GameObjectPool.Instance.FindComponent<UILabel>("pvpwin_01_name").text = p.playerInfo.Name;
         GameObjectPool.Instance.FindComponent<UILabel>("pvpwin_01_rank").text = "You Win!";
         NGUIRes.SetIcon(GameObjectPool.Instance.FindComponent<UISprite>("pvpwin_01_icon"), ShooterData.GetMilitaryIcon(p.playerInfo.Rank), true);
@@ -434,7 +431,6 @@ public class PvpLoseState : AbsShooterPanelCoroutineUIState
         Reward reward2 = p.enemyInfo.Rewards.GetReward(1);
         Reward reward3 = p.enemyInfo.Rewards.GetReward(2);
 
-        UISprite icon = GameObjectPool.Instance.FindComponent<UISprite>("pvplose_01_icon");
         GameObjectPool.Instance.FindComponent<UILabel>("pvplose_01_name").text = p.playerInfo.Name;
         GameObjectPool.Instance.FindComponent<UILabel>("pvplose_01_rank").text = "You Lose!";
         NGUIRes.SetIcon(GameObjectPool.Instance.FindComponent<UISprite>("pvplose_01_icon"), ShooterData.GetMilitaryIcon(p.playerInfo.Rank), true);
